@@ -28,9 +28,9 @@ public class buttonStartGame : MonoBehaviour {
 		}
 		// clock needs at least as many entries as btnLevel.
 		for (int i = 0; i < btnLevel.Length; i++) {
-			// saveLevel counts from 1. With saveLevel 3, buttons 0 and 1 show and the rest stay
+			// saveLevel counts from 1. With saveLevel 3, buttons 0 to 2 show and the rest stay
 			// locked.
-			if (i < (PlayerPrefs.GetInt ("saveLevel") - 1)) {
+			if (i < PlayerPrefs.GetInt ("saveLevel")) {
 				clock [i].SetActive (false);
 				btnLevel [i].SetActive (true);
 			} else {
@@ -45,8 +45,7 @@ public class buttonStartGame : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey fires on every frame the key is held, not only when it is first pressed.
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (popSelectLv.activeInHierarchy) {
 				popSelectLv.SetActive (false);
 			} else {
