@@ -396,17 +396,15 @@ namespace UnityEngine {
 
 	public class Sprite : Object {
 		public Texture2D texture;
-		public Rect rect;
-		public Vector2 pivot;
 
 		public static Sprite Create (Texture2D texture, Rect rect, Vector2 pivot) {
-			return new Sprite { texture = texture, rect = rect, pivot = pivot };
+			return new Sprite { texture = texture };
 		}
 	}
 
 	// Reads the bytes at a file:// URL when made; a coroutine that yields it resumes next frame.
 	public class WWW {
-		public byte[] bytes;
+		byte[] bytes;
 
 		public WWW (string url) {
 			bytes = System.IO.File.ReadAllBytes (new System.Uri (url).LocalPath);
