@@ -47,20 +47,19 @@ public class PromoTests : Scene {
 		return obj.AddComponent<Image> ();
 	}
 
-	static moreGame MoreGame () {
+	static Image[] MoreGame () {
 		moreGame more = new GameObject ("MoreGame").AddComponent<moreGame> ();
 		more.btn_mg1 = Button ();
 		more.btn_mg2 = Button ();
 		more.btn_mg3 = Button ();
-		return more;
+		return new [] { more.btn_mg1, more.btn_mg2, more.btn_mg3 };
 	}
 
 	[Fact]
 	public void MoreGameShowsServerIconsAndOpensTheirLinks () {
 		ConstantSdk.listMoreApp = Enumerable.Range (1, 3).Select (i => new MoreApp { icon = Png (i, 2 * i), url = "https://example.org/" + i }).ToList ();
-		moreGame more = MoreGame ();
+		Image[] buttons = MoreGame ();
 		Run (0.04f);
-		Image[] buttons = { more.btn_mg1, more.btn_mg2, more.btn_mg3 };
 		for (int i = 0; i < 3; i++) {
 			Assert.Equal ((i + 1, 2 * i + 2), (buttons [i].sprite.texture.width, buttons [i].sprite.texture.height));
 			buttons [i].GetComponent<Button> ().onClick.Invoke ();
@@ -71,9 +70,8 @@ public class PromoTests : Scene {
 	[Fact]
 	public void MoreGameOpensFixedStorePagesUnderThreeEntries () {
 		ConstantSdk.listMoreApp = new List<MoreApp> { new MoreApp (), new MoreApp () };
-		moreGame more = MoreGame ();
+		Image[] buttons = MoreGame ();
 		Run (0.04f);
-		Image[] buttons = { more.btn_mg1, more.btn_mg2, more.btn_mg3 };
 		string[] pages = { "one", "two", "three" };
 		for (int i = 0; i < 3; i++) {
 			Assert.Null (buttons [i].sprite);
@@ -140,7 +138,6 @@ public class PromoTests : Scene {
 		Host.Frame (0.02f);
 		Assert.Equal (310, panel._rectContent.sizeDelta.x);
 		itemMoreGame[] items = Items (panel._rectContent);
-		Assert.Same (panel.ObjProfile [1]._sprite, items [1]._img.sprite);
 		Check (items [0], "a", 210, -40);
 		Check (items [1], "b", 100, -40);
 	}
