@@ -29,8 +29,7 @@ public class LevelSelectTests : Scene {
 		Assert.False (BannerAdControl.shown);
 		Assert.Equal (unlocked, PlayerPrefs.GetInt ("saveLevel"));
 		Assert.Equal (unlocked, select.btnLevel.Count (b => b.activeInHierarchy));
-		Assert.Equal ("100", Shown (select.btnLevel [unlocked - 1], select.clock [unlocked - 1], select.btnLevel [unlocked]));
-		Assert.True (select.clock [unlocked].activeInHierarchy);
+		Assert.Equal ("1001", Shown (select.btnLevel [unlocked - 1], select.clock [unlocked - 1], select.btnLevel [unlocked], select.clock [unlocked]));
 	}
 
 	[Fact]
