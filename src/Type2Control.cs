@@ -30,8 +30,8 @@ public class Type2Control : MonoBehaviour {
 		if (ConstantSdk.listMoreApp != null) {
 			// Width is n items plus n-1 gaps plus 100 of padding, laid out horizontally.
 			_rectContent.sizeDelta = new Vector2 (sizeObj.x * ConstantSdk.listMoreApp.Count + distanceObj.x * (ConstantSdk.listMoreApp.Count - 1) + 100 , 0);
-			// Only the first Start downloads. Each item is created when its own download finishes,
-			// so items appear in completion order.
+			// The first Start downloads every icon, later ones those not yet fetched. Each item is
+			// created when its own download finishes, so items appear in completion order.
 			if (ObjLoadProfile == null) {
 				ObjLoadProfile = new Obj1[ConstantSdk.listMoreApp.Count];
 				for (int i = 0; i < ConstantSdk.listMoreApp.Count; i++) {
@@ -40,6 +40,10 @@ public class Type2Control : MonoBehaviour {
 				}
 			} else {
 				for (int i = 0; i < ObjLoadProfile.Length; i++) {
+					if (ObjLoadProfile [i] == null) {
+						StartCoroutine (img (ConstantSdk.listMoreApp [i].icon , i));
+						continue;
+					}
 					GameObject _obj = Instantiate (ObjMore) as GameObject;
 					// x counts back from the right edge of the content, so item 0 sits 50 plus
 					// half an item width left of it.
@@ -60,10 +64,14 @@ public class Type2Control : MonoBehaviour {
 	IEnumerator img(string urlLoad ,int index){
 		WWW www = new WWW (urlLoad);
 		yield return www;
+		if (www.error != null) {
+			yield break;
+		}
 		// This entry is filled only after its download has completed.
 		ObjLoadProfile [index] = new Obj1 ();
 		// A pivot of (0,0) puts the sprite origin at its bottom-left corner.
 		ObjLoadProfile [index]._sprite = Sprite.Create (www.texture, new Rect(0 , 0 , www.texture.width , www.texture.height), new Vector2());
+		www.Dispose ();
 		ObjLoadProfile [index]._package = ConstantSdk.listMoreApp[index].package_name;
 		GameObject _obj = Instantiate (ObjMore) as GameObject;
 		_obj.GetComponent<itemMoreGame> ().init (ObjLoadProfile [index]._package , ObjLoadProfile [index]._sprite , sizeObj , new Vector2(_rectContent.sizeDelta.x - (index + 0.5f) * sizeObj.x - index *distanceObj.x - 50 , -_rect.sizeDelta.y/2 ) , _rectContent.transform);

@@ -46,7 +46,12 @@ public class moreGame : MonoBehaviour
         WWW www = new WWW(url);
         // Suspends until the download finishes, so the texture below is complete.
         yield return www;
+        if (www.error != null)
+        {
+            yield break;
+        }
         img.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+        www.Dispose();
         Debug.Log("Lay dc data anh");
     }
 

@@ -405,9 +405,18 @@ namespace UnityEngine {
 	// Reads the bytes at a file:// URL when made; a coroutine that yields it resumes next frame.
 	public class WWW {
 		byte[] bytes;
+		public string error;
 
 		public WWW (string url) {
-			bytes = System.IO.File.ReadAllBytes (new System.Uri (url).LocalPath);
+			try {
+				bytes = System.IO.File.ReadAllBytes (new System.Uri (url).LocalPath);
+			} catch (Exception e) {
+				error = e.Message;
+			}
+		}
+
+		public void Dispose () {
+			bytes = null;
 		}
 
 		// Width and height come from the PNG header.

@@ -114,6 +114,10 @@ public class PromoTests : Scene {
 	public void Type2FetchesServerIconsOnceAndReusesThem () {
 		string[] icons = { Png (4, 5), Png (6, 7) };
 		ConstantSdk.listMoreApp = icons.Select ((icon, i) => new MoreApp { icon = icon, package_name = "p" + i }).ToList ();
+		// The menu is left before its downloads finish; the next Start fetches them.
+		Type2 ();
+		Host.Frame (0.02f);
+		Application.LoadLevel ("Menu");
 		Type2Control panel = Type2 ();
 		Host.Frame (0.02f);
 		Assert.Empty (Items (panel._rectContent));
