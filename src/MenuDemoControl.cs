@@ -20,8 +20,7 @@ public class MenuDemoControl : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Escape)) {
             // Back shows the exit ad if one is loaded. Otherwise it shows the promo panel, or
             // quits when there is none.
-            bool _boolExit = ConstantSdk.sdkControl.isExitAdsLoad();
-            if (_boolExit == true) {
+            if (ConstantSdk.sdkControl.isExitAdsLoad()) {
                 ConstantSdk.sdkControl.showExitAds();
 			} else {
                 ConstantSdk.sdkControl.showTest("Khong load dc exit ads");
