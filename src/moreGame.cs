@@ -50,7 +50,7 @@ public class moreGame : MonoBehaviour
         {
             yield break;
         }
-        img.GetComponent<Image>().sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
+        img.sprite = Sprite.Create(www.texture, new Rect(0, 0, www.texture.width, www.texture.height), Vector2.zero);
         www.Dispose();
         Debug.Log("Lay dc data anh");
     }
