@@ -7,9 +7,9 @@ public class itemMoreGame : MonoBehaviour {
 	public RectTransform _rect;
 	public Animator _ani;
 
-	public void init(string _str , Sprite _spr , Vector2 size , Vector2 pos , Transform _trsPa){
+	public void init(string _package , Sprite _spr , Vector2 size , Vector2 pos , Transform _trsPa){
 		_img.sprite = _spr;
-		urlMore = "https://play.google.com/store/apps/details?id="+_str;
+		urlMore = "https://play.google.com/store/apps/details?id="+_package;
 
 		// A zero size or position means the prefab keeps its own value.
 		if (size != Vector2.zero) {
